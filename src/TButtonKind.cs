@@ -1,0 +1,8 @@
+public enum TButtonKind
+{
+    Yes,
+    No,
+    Ok,
+    Cancel,
+    Continue
+}

@@ -1,0 +1,11 @@
+public enum TMission
+{
+    Quest,
+    Nestlings,
+    SeaNestlings,
+    Fire,
+    Boxes,
+    Boss,
+    Snowman,
+    Figure
+}
