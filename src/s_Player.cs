@@ -20,7 +20,7 @@ public static class s_Player
     /// <summary>
     /// Best time on each level of s_Awards.award2values, by column.
     /// </summary>
-    public static float[] award_LevelsTime = Enumerable.Repeat(float.MaxValue, 3).ToArray();
+    public static float[] award_LevelsTime = Enumerable.Repeat(float.MaxValue, s_Awards.award2values.GetLength(1)).ToArray();
     public static bool award_Time = false;
 
     public static string ProfilePath(string iName)
