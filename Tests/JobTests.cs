@@ -166,6 +166,16 @@ public class JobTests
     }
 
     [Fact]
+    public void PopupWaitsForTheStartAnimationAndStaysHiddenWhenDisabled()
+    {
+        Play("set s_Common.locationsStartAnimation true", "level Quest");
+        Assert.Equal(0, s_Common.isPopupNow);
+        Assert.Empty(AudioSource.played);
+        Play("set s_Common.locationsStartAnimation false", "set s_Common.debugPopupDisabled true", "level Quest");
+        Assert.False(Host.Find("Popup").activeSelf);
+    }
+
+    [Fact]
     public void CompletedRunKeepsTheBestStateAndTime()
     {
         s_Player.levels[2] = 2;
