@@ -54,7 +54,7 @@ public static class Host
 
     static void Call(GameObject iObj, string iMethod, string[] iArgs)
     {
-        object target = iObj.GetType().GetMethod(iMethod) != null ? iObj : iObj.components.First(c => c.GetType().GetMethod(iMethod) != null);
+        var target = new object[] { iObj }.Concat(iObj.components).First(t => t.GetType().GetMethod(iMethod) != null);
         var m = target.GetType().GetMethod(iMethod);
         m.Invoke(target, m.GetParameters().Select((p, i) => Parse(iArgs[i], p.ParameterType)).ToArray());
     }
