@@ -212,6 +212,11 @@ public class JobTests
         Play("set s_Player.playername Ann", "menu");
         Assert.Equal("Welcome, Ann!", Text("WelcomeTxt0"));
         Assert.Equal(s_Text.MM_Welcome_message_2.text, Text("WelcomeTxt1"));
+        var unlit = new GameObject("Unlit").AddComponent<s_WelcomeMessage>();
+        unlit.txt0 = new GameObject("UnlitTxt0").AddComponent<TextMeshPro>();
+        unlit.txt1 = new GameObject("UnlitTxt1").AddComponent<TextMeshPro>();
+        Play("frames 1");
+        Assert.Equal("Welcome, Ann!", Text("UnlitTxt0"));
         Play("mouse 0 3", "down");
         Assert.True(Host.Find("ChooseProfile").activeSelf);
         Assert.False(Host.Find("Welcome").activeSelf);

@@ -21,7 +21,8 @@ public class s_WelcomeMessage : MonoBehaviour
 
     void Start()
     {
-        lightColor = lightSpr.color;
+        if (lightSpr != null)
+            lightColor = lightSpr.color;
         AssignTexts();
         UpdatePlayerName();
     }
