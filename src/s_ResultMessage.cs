@@ -28,11 +28,9 @@ public class s_ResultMessage : MonoBehaviour
 
         completed = iCompleted;
 
-        s_Game_GUI gamegui = s_Game_GUI.instance;
-
         if (completed)
         {
-            gamegui.UpdatePanelTask1(true);
+            s_Game_GUI.instance.UpdatePanelTask1(true);
 
             // Keeps the best task1state reached on this level; a lower result never overwrites it.
             if (s_Player.levels[s_Player.level] < s_Player.task1state)
@@ -62,12 +60,12 @@ public class s_ResultMessage : MonoBehaviour
 
         // Count of objects collected. When the maximum is at most 9 it gets a leading zero, for
         // example 3 shows as "03"; larger maximums show the plain count.
-        int initialQuestObjects = s_Player.quest_objects_max - s_Player.quest_objects_left;
+        int collectedQuestObjects = s_Player.quest_objects_max - s_Player.quest_objects_left;
 
         if (s_Player.quest_objects_max <= 9)
-            questObjFormat = "0" + initialQuestObjects.ToString();
+            questObjFormat = "0" + collectedQuestObjects.ToString();
         else
-            questObjFormat = initialQuestObjects.ToString();
+            questObjFormat = collectedQuestObjects.ToString();
 
         buttonContinue.AssignButton(s_Text.result_button_continue, gameObject);
 
@@ -176,47 +174,46 @@ public class s_ResultMessage : MonoBehaviour
 
         task0_title.transform.localPosition = new Vector3(0f, currY, 0f);
 
-        var top0 = task0_title.GetComponent<TextMeshPro>();
-        top0.ForceMeshUpdate();
-        textHeight = top0.bounds.size.y * top0.rectTransform.localScale.y;
+        var task0TitleTxt = task0_title.GetComponent<TextMeshPro>();
+        task0TitleTxt.ForceMeshUpdate();
+        textHeight = task0TitleTxt.bounds.size.y * task0TitleTxt.rectTransform.localScale.y;
         currY -= textHeight;
 
         task0_value.transform.localPosition = new Vector3(0f, currY, 0f);
 
-        var top1 = task0_value.GetComponent<TextMeshPro>();
-        top1.ForceMeshUpdate();
-        textHeight = top1.bounds.size.y * top1.rectTransform.localScale.y;
+        var task0ValueTxt = task0_value.GetComponent<TextMeshPro>();
+        task0ValueTxt.ForceMeshUpdate();
+        textHeight = task0ValueTxt.bounds.size.y * task0ValueTxt.rectTransform.localScale.y;
         currY -= textHeight + marginBetweenBlocks;
 
         task1_title.transform.localPosition = new Vector3(0f, currY, 0f);
 
-        var failed0 = task1_title.GetComponent<TextMeshPro>();
-        failed0.ForceMeshUpdate();
-        textHeight = failed0.bounds.size.y * failed0.rectTransform.localScale.y;
+        var task1TitleTxt = task1_title.GetComponent<TextMeshPro>();
+        task1TitleTxt.ForceMeshUpdate();
+        textHeight = task1TitleTxt.bounds.size.y * task1TitleTxt.rectTransform.localScale.y;
         currY -= textHeight;
 
         task1_value.transform.localPosition = new Vector3(0f, currY, 0f);
 
-        var failed1 = task1_value.GetComponent<TextMeshPro>();
-        failed1.ForceMeshUpdate();
-        textHeight = failed1.bounds.size.y * failed1.rectTransform.localScale.y;
+        var task1ValueTxt = task1_value.GetComponent<TextMeshPro>();
+        task1ValueTxt.ForceMeshUpdate();
+        textHeight = task1ValueTxt.bounds.size.y * task1ValueTxt.rectTransform.localScale.y;
         currY -= textHeight + marginBetweenBlocks;
 
         awardTitle.transform.localPosition = new Vector3(0f, currY, 0f);
 
-        var txt4 = awardTitle.GetComponent<TextMeshPro>();
-        txt4.ForceMeshUpdate();
+        var awardTitleTxt = awardTitle.GetComponent<TextMeshPro>();
+        awardTitleTxt.ForceMeshUpdate();
         // Unlike the other rows, this height is not multiplied by localScale and gets a fixed 0.2
         // added.
-        textHeight = txt4.bounds.size.y + 0.2f;
+        textHeight = awardTitleTxt.bounds.size.y + 0.2f;
         currY -= textHeight + marginBetweenBlocks;
 
         // Closes a popup that is still opening, open or closing so it does not overlap the
         // results.
         if (s_Common.isPopupNow > 0)
         {
-            s_Popup sPopup = s_Popup.instance;
-            sPopup.Close();
+            s_Popup.instance.Close();
         }
 
         anim.Play("results_show");
