@@ -52,8 +52,7 @@ public class s_WelcomeMessage : MonoBehaviour
                 lightLevel = 0f;
                 lightObj.SetActive(false);
             }
-            var lLevel = lightColor;
-            lightSpr.color = new Color(lLevel.r, lLevel.g, lLevel.b, lightLevel);
+            lightSpr.color = new Color(lightColor.r, lightColor.g, lightColor.b, lightLevel);
         }
     }
 
@@ -77,8 +76,7 @@ public class s_WelcomeMessage : MonoBehaviour
             {
                 lightObj.SetActive(true);
             }
-            var lLevel = lightColor;
-            lightSpr.color = new Color(lLevel.r, lLevel.g, lLevel.b, lightLevel);
+            lightSpr.color = new Color(lightColor.r, lightColor.g, lightColor.b, lightLevel);
         }
         // Recorded even when the mouse is blocked, so the sound does not play on the first frame
         // after the block lifts.
