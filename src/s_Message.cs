@@ -57,15 +57,13 @@ public class s_Message : MonoBehaviour
         // was spawned.
         if (s_MM_GUI.instance != null)
         {
-            var par = s_MM_GUI.instance.transform;
-            tr.parent = par;
+            tr.parent = s_MM_GUI.instance.transform;
             tr.localPosition = new Vector3(0, 0, 0);
             tr.localRotation = Quaternion.Euler(0, 0, 0);
         }
         else if (s_Map_GUI.instance != null)
         {
-            var par = s_Map_GUI.instance.transform;
-            tr.parent = par;
+            tr.parent = s_Map_GUI.instance.transform;
             tr.localPosition = new Vector3(0, 0, 0);
             tr.localRotation = Quaternion.Euler(0, 0, 0);
         }
