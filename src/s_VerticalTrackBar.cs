@@ -35,15 +35,13 @@ public class s_VerticalTrackBar : MonoBehaviour
             case 0:
                 {
                     // Both kinds start at the top, which maps to the first line or to offset 0.
-                    float posY = dragRange.Max;
-                    trDrag.localPosition = new Vector3(trDrag.localPosition.x, posY, trDrag.localPosition.z);
+                    trDrag.localPosition = new Vector3(trDrag.localPosition.x, dragRange.Max, trDrag.localPosition.z);
                 }
                 break;
 
             case 1:
                 {
-                    float posY = dragRange.Max;
-                    trDrag.localPosition = new Vector3(trDrag.localPosition.x, posY, trDrag.localPosition.z);
+                    trDrag.localPosition = new Vector3(trDrag.localPosition.x, dragRange.Max, trDrag.localPosition.z);
                 }
                 break;
         }
@@ -95,15 +93,15 @@ public class s_VerticalTrackBar : MonoBehaviour
         {
             case 0: 
                 {
-                    int names = sCP.names.Count;
+                    int namesCount = sCP.names.Count;
                     // Seven lines fit on a page, so 7 or fewer names never scroll. With 10 names,
                     // the handle at mid-height gives first line round(0.5*3)=2.
-                    if (names > 7)
+                    if (namesCount > 7)
                     {
                         float dragY = 1.0f - (trDrag.localPosition.y - dragRange.Min) / dragLength;
-                        int nameId = Mathf.RoundToInt(dragY * (names - 7));
+                        int nameId = Mathf.RoundToInt(dragY * (namesCount - 7));
                         if (nameId < 0) nameId = 0;
-                        if (nameId > names - 7) nameId = names - 7;
+                        if (nameId > namesCount - 7) nameId = namesCount - 7;
                         sCP.UpdatePageLines(nameId);
                     }
                 }
